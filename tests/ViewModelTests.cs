@@ -2,7 +2,8 @@ using CymeLor.Extensions;
 using ProjectWPF.Model;
 using ProjectWPF.ViewModel;
 using System;
-using System.Collections.ObjectModel;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Input;
@@ -66,6 +67,7 @@ namespace ProjectWPF.Tests
 
             Assert.Equal("Netherlands", StoredPlayer("Ada").Country.Name);
             Assert.Null(vm.NewPlayer.Name);
+            Assert.Contains(ViewModelLocator.PlayerSettingsViewModel.Players, p => p.Name == "Ada");
         }
 
         /// <summary>
@@ -90,6 +92,12 @@ namespace ProjectWPF.Tests
             checkSpelers();
             Assert.Equal(2, vm.AantalSpelers);
             Assert.Equal(new[] { ann, bob }, vm.GamePlayers);
+
+            vm.Player2 = bob;
+            vm.Player3 = vm.Player4 = new Player();
+            checkSpelers();
+            Assert.Equal("Player 3 is already chosen multiple times. You can't chose the same player multiple times.", vm.CheckMessage);
+            Assert.True(vm.AantalSpelers <= 1);
         }
 
         [Fact]
@@ -100,6 +108,10 @@ namespace ProjectWPF.Tests
             settings.Player1 = pia;
             settings.Player2 = tom;
             settings.GamePlayers.Add(pia);
+            // What GameViewModel.ToResultScreen writes for a new high score.
+            Player winner = CreateStoredPlayer("Wim", 1, 10);
+            winner.HighScore = 60;
+            playerData.UpdateHighScore(winner);
 
             // What ResultScreenViewModel sends when it is left; its own body navigates first.
             Messenger.Default.Send("PlayAgain");
@@ -108,13 +120,19 @@ namespace ProjectWPF.Tests
             Assert.Null(settings.Player1);
             Assert.Null(settings.Player2);
             Assert.Empty(settings.GamePlayers);
+            Assert.Equal(60, ViewModelLocator.MainViewModel.Players.Single(p => p.Name == "Wim").HighScore);
+            Assert.Equal(60, ViewModelLocator.SettingsViewModel.Players.Single(p => p.Name == "Wim").HighScore);
         }
 
         [Fact]
         public void SettingsShowsTheLastGameAndDeletesOnlyASelectedPlayer()
         {
             var vm = ViewModelLocator.SettingsViewModel;
-            CreateStoredPlayer("Dirk", 5, 3);
+            var addScore = ViewModelLocator.AddScoreViewModel;
+            addScore.SelectedCountry = addScore.Countries.Single(c => c.Id == 5);
+            addScore.NewPlayer.Name = "Dirk";
+            addScore.CreatePlayerCommand.Execute(null);
+            Assert.Contains(ViewModelLocator.MainViewModel.Players, p => p.Name == "Dirk");
             gameData.DeleteGame();
             gameData.InsertGame(new Game(new DateTime(2026, 11, 30, 20, 0, 0)));
 
@@ -128,6 +146,7 @@ namespace ProjectWPF.Tests
             vm.DeleteScoreCommand.Execute(null);
             Assert.Null(StoredPlayer("Dirk"));
             Assert.DoesNotContain(vm.Players, p => p.Name == "Dirk");
+            Assert.DoesNotContain(ViewModelLocator.MainViewModel.Players, p => p.Name == "Dirk");
             Assert.Equal(new DateTime(2026, 11, 30, 20, 0, 0), vm.GameDate);
         }
 
@@ -135,13 +154,21 @@ namespace ProjectWPF.Tests
         public void AddScorePageCreatesPlayersWithTheChosenCountry()
         {
             var vm = ViewModelLocator.AddScoreViewModel;
+            var changed = new List<string>();
+            PropertyChangedEventHandler handler = (sender, e) => changed.Add(e.PropertyName);
             vm.SelectedCountry = vm.Countries.Single(c => c.Id == 3);
             vm.NewPlayer.Name = "Eva";
+            vm.PropertyChanged += handler;
 
             vm.CreatePlayerCommand.Execute(null);
+            vm.PropertyChanged -= handler;
 
             Assert.Equal(3, StoredPlayer("Eva").CountryId);
             Assert.Contains(vm.Players, p => p.Name == "Eva");
+            Assert.Contains(ViewModelLocator.UpdateScoreViewModel.Players, p => p.Name == "Eva");
+            // The page's name box rebinds to the new blank player.
+            Assert.Contains("NewPlayer", changed);
+            Assert.Null(vm.NewPlayer.Name);
         }
 
         [Fact]
@@ -157,6 +184,7 @@ namespace ProjectWPF.Tests
 
             Assert.Equal(77, StoredPlayer("Sam").HighScore);
             Assert.Equal(5, StoredPlayer("Sam").CountryId);
+            Assert.Equal(77, ViewModelLocator.SettingsViewModel.Players.Single(p => p.Name == "Sam").HighScore);
         }
 
         [Fact]
@@ -171,6 +199,7 @@ namespace ProjectWPF.Tests
 
             Assert.Equal(123, StoredPlayer("Uma").HighScore);
             Assert.Equal(4, StoredPlayer("Uma").CountryId);
+            Assert.Equal(123, ViewModelLocator.MainViewModel.Players.Single(p => p.Name == "Uma").HighScore);
         }
     }
 }

@@ -73,6 +73,7 @@ namespace ProjectWPF.ViewModel
             // throws before anything is saved.
             NewPlayer.CountryId = SelectedCountry.Id;
             pds.CreatePlayer(NewPlayer);
+            Messenger.Default.Send("NewPlayer");
             // Resets the form before leaving so the next visit starts blank, as this view model is
             // shared.
             LeesGegevens();

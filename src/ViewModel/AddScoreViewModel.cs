@@ -1,3 +1,4 @@
+using CymeLor.Extensions;
 using ProjectWPF.Model;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
@@ -56,6 +57,14 @@ namespace ProjectWPF.ViewModel
         {
             KoppelenCommandos();
             LeesGegevens();
+            // Any string sent with a null context reaches this handler, not only "ScoreChanged"
+            // messages, because Send ignores the local key.
+            Messenger.Default.Register<string>(this, OnScoreChangedReceived, "ScoreChanged");
+        }
+
+        private void OnScoreChangedReceived(string scoreChanged)
+        {
+            LeesGegevens();
         }
 
         //commando koppelen
@@ -100,7 +109,7 @@ namespace ProjectWPF.ViewModel
 
             // A blank player is made here for the add-player fields to bind to, and each reload
             // replaces it.
-            newPlayer = new Player();
+            NewPlayer = new Player();
         }
 
 
@@ -120,6 +129,7 @@ namespace ProjectWPF.ViewModel
             playerdata.UpdatePlayerCountry(SelectedPlayer, SelectedCountry.Id);
             //updaten highscore
             playerdata.ChangeHighScore(SelectedPlayer, SelectedPlayer.HighScore);
+            Messenger.Default.Send("ScoreChanged");
 
             // Navigation to the main page happens only after both database writes have returned.
             ToMain();
@@ -141,6 +151,7 @@ namespace ProjectWPF.ViewModel
             // A country must be selected first, because its Id becomes the new player's CountryId.
             NewPlayer.CountryId = SelectedCountry.Id;
             playerdata.CreatePlayer(NewPlayer);
+            Messenger.Default.Send("NewPlayer");
 
             // Reloading gives NewPlayer a fresh empty object and rebuilds the player list so the
             // new entry appears.

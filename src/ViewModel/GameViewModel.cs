@@ -139,6 +139,8 @@ namespace ProjectWPF.ViewModel
             Board = new Board();
             //nieuw spel starten, alleen tijd wordt opgeslagen
             Game = new Game(DateTime.Now);
+            //elke nieuwe lijst van spelers begint bij speler 1
+            TurnCounter = 0;
             //laten zien welke beurt het is
             TurnMessage = $"Player {TurnCounter + 1}'s turn";
 

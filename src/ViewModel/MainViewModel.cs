@@ -37,6 +37,14 @@ namespace ProjectWPF.ViewModel
         {
             KoppelenCommands();
             LeesGegevens();
+            // Any string sent with a null context reaches this handler, not only "ScoreChanged"
+            // messages, because Send ignores the local key.
+            Messenger.Default.Register<string>(this, OnScoreChangedReceived, "ScoreChanged");
+        }
+
+        private void OnScoreChangedReceived(string scoreChanged)
+        {
+            LeesGegevens();
         }
 
         public ObservableCollection<Player> Players
@@ -53,8 +61,7 @@ namespace ProjectWPF.ViewModel
         private void LeesGegevens()
         {
             PlayerDataService playerdata = new PlayerDataService();
-            // The list is loaded once, when the view model is built, so later changes show only in
-            // a new instance.
+            // The list is loaded when the view model is built and again on every string message.
             Players = new ObservableCollection<Player>(playerdata.GetPlayers());
         }
 

@@ -258,6 +258,8 @@ namespace ProjectWPF.ViewModel
                 if (Player3.Equals(Player1) || Player3.Equals(Player2) || Player3.Equals(Player4))
                 {
                     CheckMessage = $"Player {3} is already chosen multiple times. You can't chose the same player multiple times.";
+                    // Players 1 and 2 may already be counted; a duplicate must not leave two.
+                    AantalSpelers = 0;
                     return;
                 }
                 AantalSpelers++;

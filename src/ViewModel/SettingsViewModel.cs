@@ -34,6 +34,14 @@ namespace ProjectWPF.ViewModel
             CheckMessage = "";
             LeesGegevens();
             KoppelenCommands();
+            // Any string sent with a null context reaches this handler, not only "ScoreChanged"
+            // messages, because Send ignores the local key.
+            Messenger.Default.Register<string>(this, OnScoreChangedReceived, "ScoreChanged");
+        }
+
+        private void OnScoreChangedReceived(string scoreChanged)
+        {
+            LeesGegevens();
         }
 
         #region Public Properties
@@ -171,6 +179,7 @@ namespace ProjectWPF.ViewModel
             {
                 PlayerDataService playerdata = new PlayerDataService();
                 playerdata.DeletePlayer(SelectedPlayer);
+                Messenger.Default.Send("ScoreChanged");
 
                 // Reloading refreshes the ranking and the last-game date after the delete.
                 LeesGegevens();

@@ -24,6 +24,14 @@ namespace ProjectWPF.ViewModel
         {
             KoppelenCommands();
             LeesGegevens();
+            // Any string sent with a null context reaches this handler, not only "ScoreChanged"
+            // messages, because Send ignores the local key.
+            Messenger.Default.Register<string>(this, OnScoreChangedReceived, "ScoreChanged");
+        }
+
+        private void OnScoreChangedReceived(string scoreChanged)
+        {
+            LeesGegevens();
         }
 
         //properties
@@ -114,6 +122,7 @@ namespace ProjectWPF.ViewModel
             playerdata.UpdatePlayerCountry(SelectedPlayer, SelectedCountry.Id);
             //updaten highscore in database
             playerdata.ChangeHighScore(SelectedPlayer, SelectedPlayer.HighScore);
+            Messenger.Default.Send("ScoreChanged");
 
             ToSettings();
         }
