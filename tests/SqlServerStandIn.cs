@@ -1,4 +1,3 @@
-using CymeLor.Extensions;
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -27,8 +26,6 @@ namespace ProjectWPF.Tests
             // The stand-in prints one line once it listens.
             if (process.StandardOutput.ReadLine() == null)
                 throw new InvalidOperationException("stubs/sqlserver.py did not start");
-            // The game view model builds a Board (WPF) for every player list it receives.
-            Messenger.Default.Unregister(ViewModelLocator.GameViewModel, "Players");
         }
 
         public void Dispose()
