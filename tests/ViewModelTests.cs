@@ -61,6 +61,9 @@ namespace ProjectWPF.Tests
         {
             var vm = ViewModelLocator.AddPlayerViewModel;
             vm.NewPlayer.Name = "Ada";
+            vm.SelectedCountry = null;
+            vm.SavePlayer.Execute(null);
+            Assert.Null(StoredPlayer("Ada"));
             vm.SelectedCountry = vm.Countries.Single(c => c.Id == 2);
 
             RunUntilNavigation(vm.SavePlayer);
@@ -156,8 +159,11 @@ namespace ProjectWPF.Tests
             var vm = ViewModelLocator.AddScoreViewModel;
             var changed = new List<string>();
             PropertyChangedEventHandler handler = (sender, e) => changed.Add(e.PropertyName);
-            vm.SelectedCountry = vm.Countries.Single(c => c.Id == 3);
             vm.NewPlayer.Name = "Eva";
+            vm.SelectedCountry = null;
+            vm.CreatePlayerCommand.Execute(null);
+            Assert.Null(StoredPlayer("Eva"));
+            vm.SelectedCountry = vm.Countries.Single(c => c.Id == 3);
             vm.PropertyChanged += handler;
 
             vm.CreatePlayerCommand.Execute(null);
@@ -176,8 +182,13 @@ namespace ProjectWPF.Tests
         {
             CreateStoredPlayer("Sam", 1, 0);
             var vm = ViewModelLocator.AddScoreViewModel;
+            vm.SelectedPlayer = null;
+            vm.SaveScoreCommand.Execute(null);
             vm.SelectedPlayer = StoredPlayer("Sam");
             vm.SelectedCountry = vm.Countries.Single(c => c.Id == 5);
+            vm.ScoreAmount = "";
+            vm.SaveScoreCommand.Execute(null);
+            Assert.Equal(1, StoredPlayer("Sam").CountryId);
             vm.ScoreAmount = "77";
 
             RunUntilNavigation(vm.SaveScoreCommand);
@@ -191,6 +202,8 @@ namespace ProjectWPF.Tests
         public void UpdateScoreSavesThePlayersHighScoreAndCountry()
         {
             var vm = ViewModelLocator.UpdateScoreViewModel;
+            vm.SelectedPlayer = null;
+            vm.UpdateScoreCommand.Execute(null);
             vm.SelectedPlayer = CreateStoredPlayer("Uma", 1, 5);
             vm.SelectedPlayer.HighScore = 123;
             vm.SelectedCountry = vm.Countries.Single(c => c.Id == 4);

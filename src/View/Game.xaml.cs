@@ -38,6 +38,10 @@ namespace ProjectWPF.View
                 }
                 _time = _time.Add(TimeSpan.FromSeconds(-1));
             }, Application.Current.Dispatcher);
+            // Leaving the page pauses the round; coming back to this page through the journal
+            // resumes it, unless the round has already ended.
+            Unloaded += delegate { _timer.Stop(); };
+            Loaded += delegate { if (_time >= TimeSpan.Zero) { _timer.Start(); } };
         }
 
         private void ListBox_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -69,8 +69,11 @@ namespace ProjectWPF.ViewModel
         private void CreatePlayer()
         {
             PlayerDataService pds = new PlayerDataService();
-            // Requires a country to be selected; with none, SelectedCountry is null and this
-            // throws before anything is saved.
+            // Requires a country to be selected; with none, nothing is saved.
+            if (SelectedCountry == null)
+            {
+                return;
+            }
             NewPlayer.CountryId = SelectedCountry.Id;
             pds.CreatePlayer(NewPlayer);
             Messenger.Default.Send("NewPlayer");

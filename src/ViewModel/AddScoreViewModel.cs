@@ -118,10 +118,15 @@ namespace ProjectWPF.ViewModel
         /// </summary>
         private void CreateScore()
         {
+            //zonder gekozen speler, land of geldige score wordt niets opgeslagen
+            if (SelectedPlayer == null || SelectedCountry == null || !int.TryParse(ScoreAmount, out int score))
+            {
+                return;
+            }
             //resetten high score
             selectedPlayer.HighScore = 0;
             //instellen nieuwe high score
-            selectedPlayer.HighScore = int.Parse(ScoreAmount);
+            selectedPlayer.HighScore = score;
             // The player's country is written before the high score, and both writes use the same
             // player object that was just given the parsed score.
             PlayerDataService playerdata = new PlayerDataService();
@@ -149,6 +154,10 @@ namespace ProjectWPF.ViewModel
             PlayerDataService playerdata = new PlayerDataService();
 
             // A country must be selected first, because its Id becomes the new player's CountryId.
+            if (SelectedCountry == null)
+            {
+                return;
+            }
             NewPlayer.CountryId = SelectedCountry.Id;
             playerdata.CreatePlayer(NewPlayer);
             Messenger.Default.Send("NewPlayer");

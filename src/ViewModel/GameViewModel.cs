@@ -220,7 +220,8 @@ namespace ProjectWPF.ViewModel
         /// </summary>
         private void PlaceLetterOnSquare()
         {
-            if (!SelectedLetter.Equals(null))
+            // No letter is chosen while it is still '\0' or the space left by the previous turn.
+            if (!SelectedLetter.Equals('\0') && !SelectedLetter.Equals(' '))
             {
                 if (SelectedSquare != null)
                 {

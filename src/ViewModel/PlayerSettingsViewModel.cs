@@ -301,10 +301,10 @@ namespace ProjectWPF.ViewModel
         private void ToMain()
         {
             //zet alles op null
-            player1 = null;
-            player2 = null;
-            player3 = null;
-            player4 = null;
+            Player1 = null;
+            Player2 = null;
+            Player3 = null;
+            Player4 = null;
             CheckMessage = "";
 
             

@@ -114,6 +114,11 @@ namespace ProjectWPF.ViewModel
         /// </summary>
         private void UpdateScore()
         {
+            //zonder gekozen speler of land wordt niets opgeslagen
+            if (SelectedPlayer == null || SelectedCountry == null)
+            {
+                return;
+            }
 
             //instellen country id van seleceted country in selectedplayer country
             selectedPlayer.CountryId = selectedCountry.Id;
