@@ -83,8 +83,8 @@ namespace CymeLor.Extensions
             // registration with the same context. A null context matches only null-context
             // registrations.
             var results =
-                Dictionary.Where(new Func<KeyValuePair<MessengerKey, object>, bool>(r =>
-                    (context == null ? r.Key.Context == null : r.Key.Context != null && r.Key.Context.Equals(context))));
+                Dictionary.Where(r =>
+                    context == null ? r.Key.Context == null : r.Key.Context != null && r.Key.Context.Equals(context));
             // OfType filters by the exact Action<T>, so an Action<object> registration does not
             // receive a string message.
             foreach (var action in results.Select(x=>x.Value).OfType<Action<T>>())
@@ -132,8 +132,7 @@ namespace CymeLor.Extensions
             {
                 unchecked
                 {
-                    int hashCode;
-                    hashCode = (Recipient != null ? Recipient.GetHashCode() : 0);
+                    int hashCode = (Recipient != null ? Recipient.GetHashCode() : 0);
                     hashCode = (hashCode * 397) ^ (Context != null ? Context.GetHashCode() : 0);
                     hashCode = hashCode ^ (LocalKey != null ? LocalKey.GetHashCode() : 0);
                     return hashCode;
