@@ -234,7 +234,7 @@ namespace ProjectWPF.ViewModel
                 //kijk of speler 1 niet gelijk is aan speler 2... tot en met 4
                 if (Player1.Equals(Player2) || Player1.Equals(Player3) || Player1.Equals(Player4))
                 {
-                    CheckMessage = $"Player {1} is already chosen multiple times. You can't chose the same player multiple times.";
+                    CheckMessage = "Player 1 is already chosen multiple times. You can't chose the same player multiple times.";
                     // On the first duplicate the method returns with a partial count, which is
                     // never above 1 for slot 1 and stops the game from starting.
                     return;
@@ -247,7 +247,7 @@ namespace ProjectWPF.ViewModel
             {
                 if (Player2.Equals(Player1) || Player2.Equals(Player3) || Player2.Equals(Player4))
                 {
-                    CheckMessage = $"Player {2} is already chosen multiple times. You can't chose the same player multiple times.";
+                    CheckMessage = "Player 2 is already chosen multiple times. You can't chose the same player multiple times.";
                     return;
                 }
                 AantalSpelers++;
@@ -257,7 +257,7 @@ namespace ProjectWPF.ViewModel
             {
                 if (Player3.Equals(Player1) || Player3.Equals(Player2) || Player3.Equals(Player4))
                 {
-                    CheckMessage = $"Player {3} is already chosen multiple times. You can't chose the same player multiple times.";
+                    CheckMessage = "Player 3 is already chosen multiple times. You can't chose the same player multiple times.";
                     // Players 1 and 2 may already be counted; a duplicate must not leave two.
                     AantalSpelers = 0;
                     return;
@@ -269,7 +269,7 @@ namespace ProjectWPF.ViewModel
             {
                 if (Player4.Equals(Player1) || Player4.Equals(Player2) || Player4.Equals(Player3))
                 {
-                    CheckMessage = $"Player {4} is already chosen multiple times. You can't chose the same player multiple times.";
+                    CheckMessage = "Player 4 is already chosen multiple times. You can't chose the same player multiple times.";
                     return;
                 }
                 AantalSpelers++;
@@ -280,7 +280,7 @@ namespace ProjectWPF.ViewModel
             // correctly.
             if (AantalSpelers <= 1)
             {
-                CheckMessage = $"At least 2 players need to be selected in order to play the game.";
+                CheckMessage = "At least 2 players need to be selected in order to play the game.";
             }
         }
 
