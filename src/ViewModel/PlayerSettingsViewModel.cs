@@ -345,13 +345,13 @@ namespace ProjectWPF.ViewModel
                 // them when the page appears.
                 Messenger.Default.Send(GamePlayers);
 
-                GameDataService gladd = new GameDataService();
+                GameDataService gameData = new GameDataService();
                 //verwijderen instellingen van vorige games
-                gladd.DeleteGame();
+                gameData.DeleteGame();
                 //nieuwe game aanmaken
                 Game game = new Game(DateTime.Now);
                 //tijd van nieuwe game opsommen
-                gladd.InsertGame(game);
+                gameData.InsertGame(game);
 
 
                 PageNavigationService page = new PageNavigationService();
