@@ -17,8 +17,7 @@ namespace ProjectWPF.Model
         public Game GetLastGame()
         {
             string query = $"SELECT * from Game WHERE Id = 1";
-            var game = db.QuerySingleOrDefault<Game>(query);
-            return game;
+            return db.QuerySingleOrDefault<Game>(query);
         }
 
         public void InsertGame(Game game)
